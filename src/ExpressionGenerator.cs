@@ -1,0 +1,65 @@
+using UnityEngine;
+
+public class ExpressionGenerator : MonoBehaviour
+{
+    int worldNum;
+    LevelManager levelManager;
+    EquationValuesHolder equationValues;
+
+    void Start()
+    {
+        levelManager = FindObjectOfType<LevelManager>();
+        equationValues = FindObjectOfType<EquationValuesHolder>();
+    }
+
+    public string GenerateLinearExpression(int level)
+    {
+        worldNum = levelManager.worldNum;
+        float slope = 0, yIntercept = 0;
+        (slope, yIntercept) = equationValues.GetLinearCoefVals(worldNum, level);
+        // Coefficients are parenthesised so negatives stay correct. Example: slope -2, intercept 3
+        // gives "(-2) * x + (3)".
+        return $"({slope}) * x + ({yIntercept})";
+            
+    }
+    public string GenerateQuadriaticExpression(int level)
+    {
+        worldNum = levelManager.worldNum;
+        float a = 1f, b = 1f, c = 0;
+        (a, b, c) = equationValues.GetQuadCoefVals(worldNum, level);
+        string quadratiExpression = "(" + a + ") * (x^2) + (" +
+            b + ") * x + (" + c + ")";
+        return quadratiExpression;
+    }
+    public string GenerateTrigonoMetricExpression(int level)
+    {
+        RandomNumber(0, 1);
+        string trigoExpression;
+        trigoExpression = "sin(x)";
+        return trigoExpression;
+    }
+
+    /// <summary>
+    /// Returns the marker that PlotTargets uses to draw a circle instead of evaluating a formula.
+    /// </summary>
+    public string GenerateCircularExpression(int level)
+    {
+        
+        return "circleExpression";
+    }
+
+    /// <summary>
+    /// Custom target expressions come from stored level data rather than being generated.
+    /// </summary>
+    public string GenerateExternalExpression(int level)
+    {
+        worldNum = levelManager.worldNum;
+        string externalTarExpression = equationValues.GetExternalExpression(worldNum, level);
+        Debug.Log("Expression: "+externalTarExpression);
+        return externalTarExpression;
+    }
+private float RandomNumber(float lowerBound, float upperBound)
+    { 
+        return Mathf.Round(Random.Range(lowerBound, upperBound));
+    }
+}
