@@ -86,7 +86,7 @@ public static class Scenes
         Help help = game.AddComponent<Help>();
         InitialInstructionController instructions = game.AddComponent<InitialInstructionController>();
         AudioControls audios = game.AddComponent<AudioControls>();
-        Set(audios, "clips", new[] { Clip("click", 0.3f), Clip("hover", 0.2f), Clip("bird", 1), Clip("takeStar", 0.5f), Clip("reached", 1) });
+        Set(audios, "clips", new[] { Clip("click", 0.3f), Clip("hover", 0.2f), Clip("bird", 1), Clip("takeStar", 0.2f), Clip("reached", 1) });
 
         GameObject canvas = Canvas();
         GameObject graphPanel = Make("GraphPanel", canvas);

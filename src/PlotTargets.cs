@@ -84,10 +84,12 @@ public class PlotTargets : MonoBehaviour
     private void GeneratePointsForGeneralEqns()
     {
         float x = 0,y=0,y_newRes = 0;
-        // Clearing first prevents duplicate-key errors when points are regenerated.
+        // Clearing the hint points' own lists first prevents duplicate-key errors when points are
+        // regenerated; the level's stars and target stay.
         if(points.Count > 0)
         {
-            ClearTargets();
+            points.Clear();
+            pathPoints.Clear();
         }
 
         // Samples graph x every 0.5 units across ±xPointsNum and keeps only points that fall
