@@ -46,7 +46,7 @@ public static class Program
                 Click(name);
                 break;
             case "type" when name != null:
-                TypeText(name, line.Trim().Length > words[0].Length + name.Length + 2 ? words[2] : "");
+                TypeText(name, words.Length > 2 ? words[2] : "");
                 break;
             case "wait" when float.TryParse(name, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds):
                 Engine.Run(seconds);
