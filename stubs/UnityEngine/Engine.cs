@@ -45,6 +45,11 @@ namespace UnityEngine
 
         internal static void LoadScene(string sceneName)
         {
+            if (!builders.ContainsKey(sceneName))
+            {
+                Console.WriteLine($"Scene '{sceneName}' couldn't be loaded because it has not been added to the build settings");
+                return;
+            }
             if (inFrame)
             {
                 sceneToLoad = sceneName;
@@ -120,7 +125,6 @@ namespace UnityEngine
             List<MonoBehaviour> scripts = components.OfType<MonoBehaviour>().ToList();
             foreach (MonoBehaviour script in scripts)
             {
-                script.awoken = true;
                 Call(script, "Awake");
             }
             pendingStart.AddRange(scripts);

@@ -70,24 +70,17 @@ namespace UnityEngine
 
     public class Component : Object
     {
-        [NonSerialized]
-        internal GameObject owner;
+        public GameObject gameObject { get; internal set; }
 
-        public GameObject gameObject
-        {
-            get => owner;
-            internal set => owner = value;
-        }
-
-        public Transform transform => owner.transform;
+        public Transform transform => gameObject.transform;
 
         public override string name
         {
-            get => owner.name;
-            set => owner.name = value;
+            get => gameObject.name;
+            set => gameObject.name = value;
         }
 
-        public T GetComponent<T>() => owner.GetComponent<T>();
+        public T GetComponent<T>() => gameObject.GetComponent<T>();
 
         /// <summary>Searches this object, then its children depth first.</summary>
         public T GetComponentInChildren<T>()
@@ -109,7 +102,7 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         [NonSerialized]
-        internal bool awoken, started;
+        internal bool started;
 
         /// <summary>Runs the routine up to its first yield now, and the rest as its waits end.</summary>
         public void StartCoroutine(IEnumerator routine) => Engine.Step(this, routine);
