@@ -58,14 +58,17 @@ public class GraphToolsTests : Player
         Assert.Equal(2 * (41 + 31), grid.Length);
         Assert.Equal(Enumerable.Range(-20, 41).Select(i => i == 0 ? "" : i.ToString()), grid.Take(82).Where((t, i) => i % 2 == 1).Select(t => t.GetComponent<Text>().text));
         Assert.Equal(Enumerable.Range(-15, 31).Select(i => i.ToString()), grid.Skip(82).Where((t, i) => i % 2 == 1).Select(t => t.GetComponent<Text>().text));
-        Assert.All(grid, t => Assert.False(((Behaviour)t.GetComponent<Image>() ?? t.GetComponent<Text>()).enabled));
+        Assert.DoesNotContain(grid, Visible);
 
         Run("click GridBtn");
-        Assert.All(grid, t => Assert.True(((Behaviour)t.GetComponent<Image>() ?? t.GetComponent<Text>()).enabled));
+        Assert.All(grid, t => Assert.True(Visible(t)));
         Run("click GridBtn");
         Assert.False(grid[0].GetComponent<Image>().enabled);
 
         Run("click GridBtn", "click World_1", "click btn_1", "click LinearFunction", "type Input_1 0", "type Input_2 2", "click Draw", "click Go");
-        Assert.All(grid, t => Assert.False(((Behaviour)t.GetComponent<Image>() ?? t.GetComponent<Text>()).enabled));
+        Assert.DoesNotContain(grid, Visible);
     }
+
+    /// <summary>A grid dash shows its image, a grid label its text.</summary>
+    static bool Visible(Transform gridPart) => ((Behaviour)gridPart.GetComponent<Image>() ?? gridPart.GetComponent<Text>()).enabled;
 }

@@ -128,7 +128,7 @@ public class LevelTests : Player
         Run("wait 2");
         Assert.NotNull(Shown("LevelsPage"));
         Assert.Equal("COINS : 3", TextOf("Coins"));
-        Assert.All(Found("btn_1").Cast<Transform>().Skip(1), star => Assert.Equal(new Color(1, 1, 1), star.GetComponent<Image>().color));
+        AssertLevelOneStarsLit();
         Assert.Equal("(0, 0)", PlayerAt);
     }
 
@@ -156,7 +156,7 @@ public class LevelTests : Player
         CompleteLevels(1, 1);
         Run("click Restart", "click World_1");
 
-        Assert.All(Found("btn_1").Cast<Transform>().Skip(1), star => Assert.Equal(new Color(1, 1, 1), star.GetComponent<Image>().color));
+        AssertLevelOneStarsLit();
         Assert.True(Clickable("btn_2"));
         Assert.False(Clickable("btn_3"));
     }
@@ -183,4 +183,7 @@ public class LevelTests : Player
         Run("click btn_1", "click TrigonometricFunction", "click SinFunction", "type Input_1 x + 1", "click Draw", "click Go", "wait 10", "click btn_2");
         Assert.Equal("e^x", Object.FindObjectOfType<PropertiesHandler>().CurrentTargetPathExpression);
     }
+
+    static void AssertLevelOneStarsLit() =>
+        Assert.All(Found("btn_1").Cast<Transform>().Skip(1), star => Assert.Equal(new Color(1, 1, 1), star.GetComponent<Image>().color));
 }
