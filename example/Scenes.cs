@@ -53,14 +53,8 @@ public static class Scenes
         {
             GameObject page = Make("TutorialPage_" + i, pages, active: false);
             Label("Text", page, "Tutorial page " + i);
-            if (i > 0)
-            {
-                MakeButton("TutPrev", page, _ => tutorial.ShowPrev());
-            }
-            if (i < 2)
-            {
-                MakeButton("TutNext", page, _ => tutorial.ShowNext());
-            }
+            MakeButton("TutPrev", page, _ => tutorial.ShowPrev());
+            MakeButton("TutNext", page, _ => tutorial.ShowNext());
             MakeButton("TutClose", page, _ => tutorial.HideTutorial());
         }
         MakeButton("TutorilaBtn", canvas, _ => tutorial.showTutorial());

@@ -1,3 +1,4 @@
+using System.Globalization;
 using org.mariuszgromada.math.mxparser;
 using UnityEngine;
 using UnityEngine.UI;
@@ -21,14 +22,14 @@ public class ExpressionCalculator : MonoBehaviour
     {
         XVal = xPosition;
         Function f = new Function("f", ipEqn, "x");
-        // The x value is turned into text with the current culture, so where a comma is the
-        // decimal separator a fractional x reaches the parser as something like "f(1,5)".
-        Expression e = new Expression("f(" + XVal + ")", f);
+        // The x value is turned into text with the invariant culture, so a fractional x always
+        // reaches the parser as something like "f(1.5)".
+        Expression e = new Expression("f(" + XVal.ToString(CultureInfo.InvariantCulture) + ")", f);
         double result = e.calculate();
         
         // mXparser reports invalid syntax as NaN, so a NaN result opens the external-function
         // help. The NaN is still returned to the caller.
-        if (result.ToString().Equals("NaN"))
+        if (double.IsNaN(result))
         {
             Debug.Log("Enter a valid mathematical syntax");
             help.ShowExternalHelp();

@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 public class ExpressionGenerator : MonoBehaviour
@@ -18,8 +19,8 @@ public class ExpressionGenerator : MonoBehaviour
         float slope = 0, yIntercept = 0;
         (slope, yIntercept) = equationValues.GetLinearCoefVals(worldNum, level);
         // Coefficients are parenthesised so negatives stay correct. Example: slope -2, intercept 3
-        // gives "(-2) * x + (3)".
-        return $"({slope}) * x + ({yIntercept})";
+        // gives "(-2) * x + (3)". Numbers are written with a decimal point whatever the culture.
+        return string.Format(CultureInfo.InvariantCulture, "({0}) * x + ({1})", slope, yIntercept);
             
     }
     public string GenerateQuadriaticExpression(int level)
@@ -27,8 +28,8 @@ public class ExpressionGenerator : MonoBehaviour
         worldNum = levelManager.worldNum;
         float a = 1f, b = 1f, c = 0;
         (a, b, c) = equationValues.GetQuadCoefVals(worldNum, level);
-        string quadratiExpression = "(" + a + ") * (x^2) + (" +
-            b + ") * x + (" + c + ")";
+        string quadratiExpression = "(" + a.ToString(CultureInfo.InvariantCulture) + ") * (x^2) + (" +
+            b.ToString(CultureInfo.InvariantCulture) + ") * x + (" + c.ToString(CultureInfo.InvariantCulture) + ")";
         return quadratiExpression;
     }
     public string GenerateTrigonoMetricExpression(int level)

@@ -86,9 +86,8 @@ public class LevelManager : MonoBehaviour
         DisableHigherWorlds();
     }
     /// <summary>
-    /// Destroy only takes effect at the end of the frame, so the new buttons are built here one
-    /// frame later; building them right after DestroyChild would see the old children still
-    /// counted.
+    /// Destroy is deferred, so the new buttons are built here once the old children are gone,
+    /// a frame later if they still count; building them right after DestroyChild would see them.
     /// </summary>
     private void LateUpdate()
     {
@@ -96,7 +95,7 @@ public class LevelManager : MonoBehaviour
         {
             return;
         }
-         else if(destroyed)
+         else if(levelsPage.transform.childCount <= 0)
         {
             SetLevelButtonsDepOnWorld(wc);
             destroyed = false;
@@ -515,13 +514,16 @@ public class LevelManager : MonoBehaviour
 
     }
    /// <summary>
-   /// Adds a new EventTrigger each time it is called, so repeated calls on one panel stack extra
-   /// hover and click sounds.
+   /// Adds the hover and click sounds' EventTrigger to a panel once; a panel that has one keeps it.
    /// </summary>
    private void ButtonAudiosManager(Button btn)
     {
         Transform trans = btn.transform.parent;
         GameObject go = trans.gameObject;
+        if (go.GetComponent<EventTrigger>() != null)
+        {
+            return;
+        }
         EventTrigger trigger = go.AddComponent<EventTrigger>();
         EventTrigger.Entry entry = new EventTrigger.Entry();
         entry.eventID = EventTriggerType.PointerEnter;

@@ -78,10 +78,9 @@ public class MovePlayerInCanvas : MonoBehaviour
             // 50 canvas units per second toward the next point.
             rt.anchoredPosition = Vector3.MoveTowards(rt.anchoredPosition, pathPointsList[pathIndex], 50 * Time.deltaTime);
 
-            //model rotation
-            Quaternion rot = Quaternion.LookRotation(pathPointsList[pathIndex] - rt.anchoredPosition);
-            rot.x = transform.rotation.x;
-            rot.y = transform.rotation.y;
+            //model rotation: turn about z toward the next point
+            Vector2 look = pathPointsList[pathIndex] - rt.anchoredPosition;
+            Quaternion rot = Quaternion.AngleAxis(Mathf.Atan2(look.y, look.x) * Mathf.Rad2Deg, Vector3.forward);
             rt.rotation = rot;
 
             //check if the postion reached
@@ -97,7 +96,7 @@ public class MovePlayerInCanvas : MonoBehaviour
         {
             Debug.Log("StopCharacter");
             StopCharacterMove();
-            anim.SetBool("fly", true);
+            anim.SetBool("fly", false);
                 // targetReached is set elsewhere; if still false when the path runs out, the
                 // not-reached panel is shown.
                 if (!targetReached)

@@ -141,12 +141,12 @@ public class PathValueGenerator : MonoBehaviour
     }
 
     /// <summary>
-    /// Scaling here is fixed at 20 and also overwrites the cached res. Abs keeps Sqrt from
-    /// producing NaN when x lands slightly outside the circle.
+    /// Scales by the current Resolution, like the callers' x. Abs keeps Sqrt from producing NaN
+    /// when x lands slightly outside the circle.
     /// </summary>
     public float YForCircle(bool uperHalf, float xPosition, float rad, float h, float k)
     {
-        res = 20;
+        res = props.Resolution;
         if (uperHalf)
         {
             yDepOnX = (Mathf.Sqrt(Mathf.Abs(Mathf.Pow(rad, 2) - Mathf.Pow(xPosition/ res - h, 2))) + k)*res; //upper half

@@ -68,6 +68,7 @@ public class PlotTargets : MonoBehaviour
         expressionName = props.CurrentTargetPathExpression;
         if(expressionName == "circleExpression")
         {
+            GeneratePointsForCircle();
             SetPlayerPosition(pathPoints, xPointsNum, yPointsNum);
             GenerateStarsInRandomPos();
             SetTarget(true);
@@ -115,6 +116,9 @@ public class PlotTargets : MonoBehaviour
         rad = Mathf.Round(Random.Range(1, 4));
         h = 0;
         k = 0;
+        // The previous circle's points go first, so only this circle's points are kept.
+        points.Clear();
+        pathPoints.Clear();
         PrintCirclePoints(rad, h, k);
                 
     }
@@ -204,7 +208,7 @@ public class PlotTargets : MonoBehaviour
         {
             // Picks the point three quarters along pathPoints, which is on the lower half. For
             // radius 2 this is index 10, graph x 1. pathPoints must already hold the circle, as
-            // PlotOldCircle ensures.
+            // Plot and PlotOldCircle ensure.
             int a = pathPoints.Count / 2 + (pathPoints.Count / 4) ;
             
             newTransform.localPosition = points[pathPoints[a]];

@@ -24,14 +24,13 @@ public class TutorialNavControls : MonoBehaviour {
     }
     public void ShowNext(){
         tutorialContainer.transform.GetChild(curTuPage).gameObject.SetActive(false);
-        curTuPage += 1;
-        // No bounds check: moving past the last child or before the first one throws from
-        // GetChild.
+        // The last page stays shown when there is no next one.
+        curTuPage = Mathf.Min(curTuPage + 1, tutorialContainer.transform.childCount - 1);
         tutorialContainer.transform.GetChild(curTuPage).gameObject.SetActive(true);
     }
     public void ShowPrev(){
         tutorialContainer.transform.GetChild(curTuPage).gameObject.SetActive(false);
-        curTuPage -= 1;
+        curTuPage = Mathf.Max(curTuPage - 1, 0);
         tutorialContainer.transform.GetChild(curTuPage).gameObject.SetActive(true);
     }
 

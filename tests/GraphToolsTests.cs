@@ -52,6 +52,21 @@ public class GraphToolsTests : Player
     }
 
     [Fact]
+    public void CircleTargetSitsOnItsCircleAndItsHintPointsAreOneCircle()
+    {
+        Run("click World_1", "click btn_1");
+        PlotTargets plot = Object.FindObjectOfType<PlotTargets>();
+        Object.FindObjectOfType<PropertiesHandler>().Resolution = 40;
+        Object.FindObjectOfType<TargetPathGenerator>().GenerateExpression("CircleFunction", 1, "");
+
+        Vector3 target = Found("Target").Cast<Transform>().Last().localPosition / 40;
+        Assert.Equal(plot.rad * plot.rad, target.x * target.x + target.y * target.y, 3);
+        Assert.True(target.y < 0);
+        Run("click HintBtn", "click HintBtn", "click HintBtn");
+        Assert.Equal(6 * (int)plot.rad + 2, Placed("TargetPointsHolder").Length);
+    }
+
+    [Fact]
     public void GridIsBuiltHiddenTogglesAndHidesWhenTheBirdFlies()
     {
         Transform[] grid = Found("GraphStructure").Cast<Transform>().ToArray();

@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -115,6 +116,28 @@ public class LevelTests : Player
         Run("click CloseHelp", "click Back", "click ExternalFunction");
         Assert.Null(Shown("HelpPanel"));
         Assert.NotNull(Shown("ExternalPanel"));
+    }
+
+    [Fact]
+    public void ACommaDecimalCultureGetsTheSameTargetsAndHelp()
+    {
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("ru-RU");
+        try
+        {
+            Run("click World_1", "click btn_1", "click Restart", "click World_1", "click btn_2");
+            Assert.Equal("(0) * x + (-1.5)", Object.FindObjectOfType<PropertiesHandler>().CurrentTargetPathExpression);
+            Assert.Equal(new[] { "(30, -30)", "(60, -30)", "(90, -30)" }, Placed("TargetObjects"));
+
+            Run("click TrigonometricFunction", "click SinFunction", "type Input_1 x+", "click Draw");
+            Assert.NotNull(Shown("ExternalSection"));
+            Object.FindObjectOfType<LevelManager>().worldNum = 2;
+            Assert.Equal("(0.25) * (x^2) + (-1) * x + (-1)", Object.FindObjectOfType<ExpressionGenerator>().GenerateQuadriaticExpression(4));
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = culture;
+        }
     }
 
     [Fact]

@@ -63,7 +63,9 @@ public class StartSceneTests : Player
         Assert.NotNull(Shown("TutorialPage_0"));
         Assert.Null(Shown("TutorilaBtn"));
         Assert.Null(Shown("PlayBtn"));
-        Run("click TutNext", "click TutNext");
+        Run("click TutPrev");
+        Assert.NotNull(Shown("TutorialPage_0"));
+        Run("click TutNext", "click TutNext", "click TutNext");
         Assert.NotNull(Shown("TutorialPage_2"));
         Assert.Null(Shown("TutorialPage_1"));
         Run("click TutPrev");
