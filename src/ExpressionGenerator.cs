@@ -28,8 +28,7 @@ public class ExpressionGenerator : MonoBehaviour
         worldNum = levelManager.worldNum;
         float a = 1f, b = 1f, c = 0;
         (a, b, c) = equationValues.GetQuadCoefVals(worldNum, level);
-        string quadratiExpression = "(" + a.ToString(CultureInfo.InvariantCulture) + ") * (x^2) + (" +
-            b.ToString(CultureInfo.InvariantCulture) + ") * x + (" + c.ToString(CultureInfo.InvariantCulture) + ")";
+        string quadratiExpression = string.Format(CultureInfo.InvariantCulture, "({0}) * (x^2) + ({1}) * x + ({2})", a, b, c);
         return quadratiExpression;
     }
     public string GenerateTrigonoMetricExpression(int level)
