@@ -28,15 +28,15 @@ public class MoveBackgrounds : MonoBehaviour
         float positionOnXForRt2 = rt2.anchoredPosition.x - canvasChange;
         rt1.anchoredPosition = new Vector3(positionOnXForRt1, rt1.anchoredPosition.y, 0);
         rt2.anchoredPosition = new Vector3(positionOnXForRt2, rt2.anchoredPosition.y, 0);
-        // About one background width (~801); resetting to 800.97 places the panel just right of
+        // About one background width (~801); resetting to bgWidth places the panel just right of
         // its partner.
         if (rt1.anchoredPosition.x < -801f)
         {
-            rt1.anchoredPosition = new Vector3(800.97f, rt1.anchoredPosition.y, 0);
+            rt1.anchoredPosition = new Vector3(bgWidth, rt1.anchoredPosition.y, 0);
         }
         if (rt2.anchoredPosition.x < -801f)
         {
-            rt2.anchoredPosition = new Vector3(800.97f, rt2.anchoredPosition.y, 0);
+            rt2.anchoredPosition = new Vector3(bgWidth, rt2.anchoredPosition.y, 0);
         }
     }
 }
