@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Data.SqlTypes;
 using UnityEngine;
 using UnityEngine.UI;
 using Polyglot;
@@ -18,8 +17,7 @@ public class EquationValuesHolder : MonoBehaviour
     public (float, float) GetLinearCoefVals(int worldNum, int level)
     {
         float a = 0, b = 0;
-        Dictionary<int, Dictionary<int, List<float>>> equationLinear = new Dictionary<int, Dictionary<int, List<float>>>();
-        equationLinear = 
+        Dictionary<int, Dictionary<int, List<float>>> equationLinear = 
             new Dictionary<int, Dictionary<int, List<float>>>
             {
                 {1, 
@@ -30,7 +28,7 @@ public class EquationValuesHolder : MonoBehaviour
                         {3, new List<float>{1, 0}},
                         {4, new List<float>{-0.5f, 0}},
                         {5, new List<float>{1, -1}},
-                        {6, new List<float>{(-2.2f), 1}},
+                        {6, new List<float>{-2.2f, 1}},
                         {7, new List<float>{1.5f, 2}},
                         {8, new List<float>{-3, -1}},
                         {9, new List<float>{1, -2}},
@@ -53,8 +51,7 @@ public class EquationValuesHolder : MonoBehaviour
     {
         float a = 0, b = 0, c = 0;
         Debug.Log(worldNum +"level " + level);
-        Dictionary<int, Dictionary<int, List<float>>> equationLinear = new Dictionary<int, Dictionary<int, List<float>>>();
-        equationLinear = 
+        Dictionary<int, Dictionary<int, List<float>>> equationQuad = 
             new Dictionary<int, Dictionary<int, List<float>>>
             {
                 {2, 
@@ -75,9 +72,9 @@ public class EquationValuesHolder : MonoBehaviour
             };
         // Index 0 is a, index 1 is b and index 2 is c; reordering a list silently changes the
         // curve.
-        a = equationLinear[worldNum][level][0];
-        b = equationLinear[worldNum][level][1];
-        c = equationLinear[worldNum][level][2];
+        a = equationQuad[worldNum][level][0];
+        b = equationQuad[worldNum][level][1];
+        c = equationQuad[worldNum][level][2];
         
         return (a, b, c);
     }
@@ -90,8 +87,7 @@ public class EquationValuesHolder : MonoBehaviour
     {
         
         Debug.Log(worldNum +"level " + level);
-        Dictionary<int, Dictionary<int, string>> equationLinear = new Dictionary<int, Dictionary<int, string>>();
-        equationLinear = 
+        Dictionary<int, Dictionary<int, string>> equationExternal = 
             new Dictionary<int,Dictionary<int, string>>
             {
                 {3, 
@@ -106,17 +102,15 @@ public class EquationValuesHolder : MonoBehaviour
                 }
             };
         
-        return equationLinear[worldNum][level];
+        return equationExternal[worldNum][level];
     }
 
     /// <summary>
     /// Start x of the player for each level. Worlds 1 to 3 cover levels 1 to 10.
     /// </summary>
-    public float GetplayerPosx(int worldNum, int Level)
+    public float GetplayerPosx(int worldNum, int level)
     {
-        Dictionary<int, Dictionary<int, float>> levelPlayerStartPosX = new Dictionary<int, Dictionary<int, float>>();
-
-        levelPlayerStartPosX =
+        Dictionary<int, Dictionary<int, float>> levelPlayerStartPosX =
             new Dictionary<int, Dictionary<int, float>>
             {
                 {1,
@@ -168,18 +162,16 @@ public class EquationValuesHolder : MonoBehaviour
                 
             };
 
-        return levelPlayerStartPosX[worldNum][Level];
+        return levelPlayerStartPosX[worldNum][level];
     }
 
     /// <summary>
     /// Returns the x positions of the stars, four per level in every entry. The order is not sorted
     /// ascending; world 2 level 9 is {1, 0, -2, 2}, for example.
     /// </summary>
-    public List<float> GetStarsPosx(int worldNum, int Level)
+    public List<float> GetStarsPosx(int worldNum, int level)
     {
-        Dictionary<int, Dictionary<int, List<float>>> levelStarsPosX = new Dictionary<int, Dictionary<int, List<float>>>();
-
-        levelStarsPosX =
+        Dictionary<int, Dictionary<int, List<float>>> levelStarsPosX =
             new Dictionary<int, Dictionary<int, List<float>>>
             {
                 {1,
@@ -233,7 +225,7 @@ public class EquationValuesHolder : MonoBehaviour
 
         // This returns the same list object that sits in the table; since the table is rebuilt on
         // every call, changes a caller makes to the list do not carry over to the next call.
-        return levelStarsPosX[worldNum][Level];
+        return levelStarsPosX[worldNum][level];
     }
 
     /// <summary>
@@ -242,24 +234,22 @@ public class EquationValuesHolder : MonoBehaviour
     /// </summary>
     public string GetEqnName(int worldNum, int level)
     {
-        Dictionary<int, Dictionary<int, string>> eqnNames = new Dictionary<int, Dictionary<int, string>>();
-
-        eqnNames = 
+        Dictionary<int, Dictionary<int, string>> eqnNames = 
             new Dictionary<int, Dictionary<int, string>>
             {
                 {1, 
                     new Dictionary<int, string>
                     {
-                        {1, $"LinearFunction"},
-                        {2, $"LinearFunction"},
-                        {3, $"LinearFunction"},
-                        {4, $"LinearFunction"},
-                        {5, $"LinearFunction"},
-                        {6, $"LinearFunction"},
-                        {7, $"LinearFunction"},
-                        {8, $"LinearFunction"},
-                        {9, $"LinearFunction"},
-                        {10, $"LinearFunction"},
+                        {1, "LinearFunction"},
+                        {2, "LinearFunction"},
+                        {3, "LinearFunction"},
+                        {4, "LinearFunction"},
+                        {5, "LinearFunction"},
+                        {6, "LinearFunction"},
+                        {7, "LinearFunction"},
+                        {8, "LinearFunction"},
+                        {9, "LinearFunction"},
+                        {10, "LinearFunction"},
                     }
                 },
             };
