@@ -16,9 +16,9 @@ public class LevelManager : MonoBehaviour
     private RectTransform levPanelPrefab;
     //to Set the World
     public int worldNum=1;
-    private int worlCount_1=10;
-    private int worlCount_2=10;
-    private int worlCount_3=4;
+    private int world1LevelCount=10;
+    private int world2LevelCount=10;
+    private int world3LevelCount=4;
     private GameObject levelsPage;
     private Transform backToWorldBtn;
     /// <summary>
@@ -57,8 +57,8 @@ public class LevelManager : MonoBehaviour
     private bool destroyed;
     private InitialInstructionController initialInstruction;
 
-    //To track current world to destroy when world change
-    int wc;
+    //Number of levels in the current world
+    int worldLevelCount;
     /// <summary>
     /// Cleared after the opening help is shown once, so it appears only on the first click of world
     /// 1, level 1.
@@ -97,7 +97,7 @@ public class LevelManager : MonoBehaviour
         }
          else if(levelsPage.transform.childCount <= 0)
         {
-            SetLevelButtonsDepOnWorld(wc);
+            SetLevelButtonsDepOnWorld(worldLevelCount);
             destroyed = false;
         }
     }
@@ -110,7 +110,7 @@ public class LevelManager : MonoBehaviour
         switch(worldNum)
         {
             case 1:
-                wc = worlCount_1;
+                worldLevelCount = world1LevelCount;
                 buttons.Clear();
                 // destroy the current buttons and add 10
                 DestroyChild();
@@ -119,7 +119,7 @@ public class LevelManager : MonoBehaviour
                 CoinCountInstrn(true);
             break;
             case 2:
-                wc = worlCount_2;
+                worldLevelCount = world2LevelCount;
 
                 buttons.Clear();
                 DestroyChild();
@@ -128,7 +128,7 @@ public class LevelManager : MonoBehaviour
                 CoinCountInstrn(true);
             break;
             case 3:
-            wc = worlCount_3;
+            worldLevelCount = world3LevelCount;
                 buttons.Clear();
                 DestroyChild();
                 destroyed = true;
@@ -136,7 +136,6 @@ public class LevelManager : MonoBehaviour
                 CoinCountInstrn(false);
             break;
         }
-        // Passing false deactivates the world container, despite the parameter name.
         ShowHideWorlds(false);
     }
 
@@ -155,7 +154,7 @@ public class LevelManager : MonoBehaviour
         // completed.
         if (levelsPage.transform.childCount <= 0)
         {
-            for (int i = 1; i <= wc; ++i)
+            for (int i = 1; i <= worldLevelCount; ++i)
             {
                 RectTransform levelPanel = Instantiate(levPanelPrefab);
                 levelPanel.name = "Level_" + i;
@@ -227,16 +226,16 @@ public class LevelManager : MonoBehaviour
         Debug.Log("Levels Count" + levelsCount);
         // Opens the button after the last played level, if the world has one; e.g. 3 played levels
         // in a 10-level world opens child index 3, "Level_4".
-        if (levelsCount < wc)
+        if (levelsCount < worldLevelCount)
         {
             Button curButton = levelsPage.transform.GetChild(levelsCount).GetChild(0).GetComponent<Button>();
             curButton.interactable = true;
             ButtonAudiosManager(curButton);
         }
     }
-    public void ShowHideWorlds(bool shouldHide)
+    public void ShowHideWorlds(bool shouldShow)
     {
-        worldContainer.SetActive(shouldHide);
+        worldContainer.SetActive(shouldShow);
     }
     public void HandleLevelBtnClicks(Button button)
     {
@@ -337,7 +336,7 @@ public class LevelManager : MonoBehaviour
             }
         }
         //Enable next btn interactable
-        if (levelNum < wc)
+        if (levelNum < worldLevelCount)
         { MakeLevelInteractable(levelNum); }
         ShowLevelPanel(false);
         fnView.FunctionsControls();
@@ -385,7 +384,7 @@ public class LevelManager : MonoBehaviour
 
         for (int i = 0; i < levelObjects[worldNum].Count; i++)
         {
-            Button curButton = levelsPage.transform.GetChild(i).transform.GetChild(0).GetComponent<Button>();
+            Button curButton = levelsPage.transform.GetChild(i).GetChild(0).GetComponent<Button>();
             Level level = levelObjects[worldNum][i];
             if (level.levelName == curLevelName)
             {
