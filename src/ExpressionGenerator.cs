@@ -16,8 +16,7 @@ public class ExpressionGenerator : MonoBehaviour
     public string GenerateLinearExpression(int level)
     {
         worldNum = levelManager.worldNum;
-        float slope = 0, yIntercept = 0;
-        (slope, yIntercept) = equationValues.GetLinearCoefVals(worldNum, level);
+        (float slope, float yIntercept) = equationValues.GetLinearCoefVals(worldNum, level);
         // Coefficients are parenthesised so negatives stay correct. Example: slope -2, intercept 3
         // gives "(-2) * x + (3)". Numbers are written with a decimal point whatever the culture.
         return string.Format(CultureInfo.InvariantCulture, "({0}) * x + ({1})", slope, yIntercept);
@@ -26,17 +25,13 @@ public class ExpressionGenerator : MonoBehaviour
     public string GenerateQuadriaticExpression(int level)
     {
         worldNum = levelManager.worldNum;
-        float a = 1f, b = 1f, c = 0;
-        (a, b, c) = equationValues.GetQuadCoefVals(worldNum, level);
-        string quadratiExpression = string.Format(CultureInfo.InvariantCulture, "({0}) * (x^2) + ({1}) * x + ({2})", a, b, c);
-        return quadratiExpression;
+        (float a, float b, float c) = equationValues.GetQuadCoefVals(worldNum, level);
+        return string.Format(CultureInfo.InvariantCulture, "({0}) * (x^2) + ({1}) * x + ({2})", a, b, c);
     }
     public string GenerateTrigonoMetricExpression(int level)
     {
         RandomNumber(0, 1);
-        string trigoExpression;
-        trigoExpression = "sin(x)";
-        return trigoExpression;
+        return "sin(x)";
     }
 
     /// <summary>

@@ -108,10 +108,6 @@ public class GraphStructureGenerator : MonoBehaviour {
 	private void SetGraph(){
         // this function set the graph structure according to the resolution passed.
 
-        Vector3 lPos = new Vector3(); // this a utility vector3 object that will be used when setting rectt transfoms of diffe objects
-        lPos.y = 0;  // this is to save the position fo the numberical values created to mark the graph structure.
-        lPos.z = 0;
-
         // Destroy is deferred to the end of the frame, so old children still count until then.
         if (graphStructure.transform.childCount > 0)
         {
@@ -167,11 +163,6 @@ public class GraphStructureGenerator : MonoBehaviour {
     }
     public void PositionObjects()
     {
-        Vector3 lPos = new Vector3();  // this a utility vector3 object that will be used when setting rectt transfoms of diffe objects
-        lPos.y = 0;	// this is to save the position fo the numberical values created to mark the graph structure.
-        lPos.z = 0;
-
-
         // Re-reads the resolution so a changed Resolution can be applied by calling this again.
         res = props.Resolution; // getting the resoluation from the properties object.
 

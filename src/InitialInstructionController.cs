@@ -10,13 +10,13 @@ public class InitialInstructionController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         totalHelpCount = initialHelp.transform.childCount;
-        initialHelp.gameObject.SetActive(false);
+        initialHelp.SetActive(false);
         
 
     }
     public void ShowHelp(int curHelpNum){
 
-        initialHelp.gameObject.SetActive(true);
+        initialHelp.SetActive(true);
         initialHelp.transform.GetChild(curHelpNum).gameObject.SetActive(true);
     }
     public void hideHelp(int prevHelpNum)

@@ -31,7 +31,7 @@ public class InputBoxHandler : MonoBehaviour {
     public void ValueChangeCheck_1(){
         // Manage Data assigning and refreshing the points, refreshm presentric path
 
-        inputString1 = mainInputField_1.text.ToString();
+        inputString1 = mainInputField_1.text;
         inputValue.Input_1 = inputString1;
 
         // Any edit re-runs the path generator with all three stored inputs, not just the one
@@ -42,7 +42,7 @@ public class InputBoxHandler : MonoBehaviour {
     {
         // Manage Data assigning and refreshing the points, refreshm presentric path
 
-        inputString2 = mainInputField_2.text.ToString();
+        inputString2 = mainInputField_2.text;
         inputValue.Input_2 = inputString2;
 
         pathFunc.SetNewInputValues();
@@ -52,7 +52,7 @@ public class InputBoxHandler : MonoBehaviour {
     {
         // Manage Data assigning and refreshing the points, refreshm presentric path
 
-        inputString3 = mainInputField_3.text.ToString();
+        inputString3 = mainInputField_3.text;
         inputValue.Input_3 = inputString3;
 
         pathFunc.SetNewInputValues();

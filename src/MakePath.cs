@@ -93,7 +93,6 @@ public class MakePath : MonoBehaviour
    void DrawPath(string funcName)
     {
         //get the values of x within the screen range
-        Vector3 scaleChange = Vector3.one / 40;
         Vector3 position = new Vector3();
         position.z = 0f;
         // Loop spans x from -XThreshold to +XThreshold in screen units; e.g. XThreshold 400, res
@@ -202,10 +201,10 @@ public class MakePath : MonoBehaviour
     }
 
     // for normal path generation when Functionname is received
-    float YValueByFunctionName(float xPOsition,string functionName)
+    float YValueByFunctionName(float xPosition,string functionName)
     {
        
-        yBasedOnX= pathValueGenerator.YByFunctionNameDepOnX(functionName, xPOsition);
+        yBasedOnX= pathValueGenerator.YByFunctionNameDepOnX(functionName, xPosition);
         return yBasedOnX;
     }
 }

@@ -84,7 +84,7 @@ public class MovePlayerInCanvas : MonoBehaviour
             rt.rotation = rot;
 
             //check if the postion reached
-            if (rt.anchoredPosition == new Vector2(pathPointsList[pathIndex].x, pathPointsList[pathIndex].y))
+            if (rt.anchoredPosition == pathPointsList[pathIndex])
             {
                 pathIndex++;
                 playerPos = rt.anchoredPosition;
@@ -146,7 +146,7 @@ public class MovePlayerInCanvas : MonoBehaviour
 
     bool IsPlayerInUserDefinedCurve()
     {
-        float curPlayerXPos = (float)rt.anchoredPosition.x;
+        float curPlayerXPos = rt.anchoredPosition.x;
         float curPlayerYPos = rt.anchoredPosition.y;
         string prevCurveFunctionName = functionNames.functionName;
         string currentTargetexpression = props.CurrentTargetPathExpression;

@@ -116,15 +116,15 @@ public class PathValueGenerator : MonoBehaviour
                 break;
             case "TanFunction":
                 
-                yDepOnX = Mathf.Tan(xPosition / (float)res) * res;
+                yDepOnX = Mathf.Tan(xPosition / res) * res;
                 break;
             case "quadriaticFunction":
                 
-                yDepOnX = (a * Mathf.Pow(xPosition / (float)res, 2) + b*(xPosition / (float)res) + c) * res;
+                yDepOnX = (a * Mathf.Pow(xPosition / res, 2) + b*(xPosition / res) + c) * res;
                 break;
             case "LinearFunction":
                 
-                yDepOnX = ((float)(slope * (xPosition / res)) + yIntercept) * res;
+                yDepOnX = (slope * (xPosition / res) + yIntercept) * res;
                 break;
             case "ExternalFunction":
                 
@@ -133,7 +133,7 @@ public class PathValueGenerator : MonoBehaviour
                 break;
             case "expFunction":
                 
-                yDepOnX = Mathf.Exp(xPosition / (float)res) * res;
+                yDepOnX = Mathf.Exp(xPosition / res) * res;
                 break;
 }
         // An unmatched name returns the last computed value unchanged.
@@ -144,10 +144,10 @@ public class PathValueGenerator : MonoBehaviour
     /// Scales by the current Resolution, like the callers' x. Abs keeps Sqrt from producing NaN
     /// when x lands slightly outside the circle.
     /// </summary>
-    public float YForCircle(bool uperHalf, float xPosition, float rad, float h, float k)
+    public float YForCircle(bool upperHalf, float xPosition, float rad, float h, float k)
     {
         res = props.Resolution;
-        if (uperHalf)
+        if (upperHalf)
         {
             yDepOnX = (Mathf.Sqrt(Mathf.Abs(Mathf.Pow(rad, 2) - Mathf.Pow(xPosition/ res - h, 2))) + k)*res; //upper half
         }
@@ -155,7 +155,7 @@ public class PathValueGenerator : MonoBehaviour
         {
             rx_sqrd_sub = Mathf.Pow(rad, 2) - Mathf.Pow(xPosition/res - h, 2);
             float tempVal = (Mathf.Sqrt(Mathf.Abs(rx_sqrd_sub)) + k) * res;
-            float k_res = (float)(res*k);
+            float k_res = res*k;
             float diff_res_k = tempVal - k_res;
             yDepOnX = (tempVal - (diff_res_k * 2));
         }

@@ -165,7 +165,7 @@ public class PlotTargets : MonoBehaviour
         float playerX = eqnValues.GetplayerPosx(props.WorldNum, props.LevelNum);
         float playerY = (float)calculator.EvaluateInputExpression(expressionName, playerX) * props.Resolution;
         Vector3 playerPos = new Vector3(playerX * props.Resolution, playerY, 0f);
-        player.gameObject.transform.localPosition = playerPos;
+        player.transform.localPosition = playerPos;
     }
 
     void GenerateStarsInRandomPos()
@@ -184,9 +184,8 @@ public class PlotTargets : MonoBehaviour
     void PrintStars(Vector3 starsPos)
     {
             Transform newTransform = Instantiate(pointPrefab);
-            Vector3 pos = starsPos;
             newTransform.localScale = Vector3.one*2;
-            newTransform.localPosition = pos;
+            newTransform.localPosition = starsPos;
             // With false, the position set before parenting becomes the local position under the
             // container.
             newTransform.SetParent(TargetContainer.transform, false);
@@ -209,9 +208,9 @@ public class PlotTargets : MonoBehaviour
             // Picks the point three quarters along pathPoints, which is on the lower half. For
             // radius 2 this is index 10, graph x 1. pathPoints must already hold the circle, as
             // Plot and PlotOldCircle ensure.
-            int a = pathPoints.Count / 2 + (pathPoints.Count / 4) ;
+            int targetIndex = pathPoints.Count / 2 + (pathPoints.Count / 4) ;
             
-            newTransform.localPosition = points[pathPoints[a]];
+            newTransform.localPosition = points[pathPoints[targetIndex]];
         }
         else
         {

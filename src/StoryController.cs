@@ -42,6 +42,6 @@ public class StoryController : MonoBehaviour
 
     public void ShowStoryText(int storyNum,int storyTextPlaceNum)
     {
-        storyPanel.transform.GetChild(storyNum).gameObject.transform.GetChild(storyTextPlaceNum).gameObject.SetActive(true);
+        storyPanel.transform.GetChild(storyNum).GetChild(storyTextPlaceNum).gameObject.SetActive(true);
     }
 }

@@ -46,6 +46,6 @@ public class TargetReached : MonoBehaviour
         makePath.ClearInputCanvas();
         levelManager.ShouldUnlockNextWorld();
         // Returns the player to the origin after the level panel is shown.
-        player.gameObject.transform.localPosition = new Vector3(0, 0, 0);
+        player.transform.localPosition = new Vector3(0, 0, 0);
     }
 }
