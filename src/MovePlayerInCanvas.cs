@@ -8,7 +8,6 @@ using Polyglot;
 /// </summary>
 public class MovePlayerInCanvas : MonoBehaviour
 {
-    private MakePath movingPoints;
     //to store all the points on the path
     List<Vector2> pathPointsList = new List<Vector2>();
     int pathIndex = 0;
@@ -33,7 +32,6 @@ public class MovePlayerInCanvas : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        movingPoints = FindObjectOfType<MakePath>();
         target = FindObjectOfType<PlotTargets>();
         rt = GetComponent<RectTransform>();
         targetReachPanel = GameObject.Find("TargetNotReached");
@@ -129,7 +127,7 @@ public class MovePlayerInCanvas : MonoBehaviour
             }
            moveCharacter = true;
         graphGen.HideGrid();
-        Dictionary<int, Vector3> dict = movingPoints.coOrdinates;
+        Dictionary<int, Vector3> dict = makePath.coOrdinates;
 
             // Only points to the right of the bird are kept, so it always flies rightward from
             // where it stands.
