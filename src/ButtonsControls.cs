@@ -6,7 +6,7 @@ using Polyglot;
 
 public class ButtonsControls : MonoBehaviour
 {
-    private FuncNamesManager functionName;
+    private FuncNamesManager funcNamesManager;
     private MakePath makePath;
     private GameObject inputPanelContainer;
     private GameObject funcContainer;
@@ -23,7 +23,7 @@ public class ButtonsControls : MonoBehaviour
     /// </summary>
     void Start()
     {
-        functionName = FindObjectOfType<FuncNamesManager>();
+        funcNamesManager = FindObjectOfType<FuncNamesManager>();
         makePath = FindObjectOfType<MakePath>();
         help = FindObjectOfType<Help>();
         inputBoxHandler = FindObjectOfType<InputBoxHandler>();
@@ -50,7 +50,7 @@ public class ButtonsControls : MonoBehaviour
     /// </summary>
     public void setFunctionName(Button button)
     {
-        functionName.functionName = button.name;
+        funcNamesManager.functionName = button.name;
         HideTrigInputPanel();
         PathdrawCallControl();
 
@@ -58,7 +58,7 @@ public class ButtonsControls : MonoBehaviour
 
     public void SetTrigonometricFunction(Button button)
     {
-        functionName.functionName = button.name;
+        funcNamesManager.functionName = button.name;
         ShowTrigInputPanel();
         DrawPath();
     }
@@ -70,7 +70,7 @@ public class ButtonsControls : MonoBehaviour
     public void PathdrawCallControl()
     {
         funcContainer.gameObject.SetActive(false);
-        switch (functionName.functionName)
+        switch (funcNamesManager.functionName)
         {
             case "LinearFunction":
                 inputPanelContainer.transform.GetChild(0).gameObject.SetActive(true);

@@ -15,7 +15,7 @@ public class MakePath : MonoBehaviour
    
     public Dictionary<int, Vector3> coOrdinates = new Dictionary<int, Vector3>();
     public float yBasedOnX;
-    FuncNamesManager functionName;
+    FuncNamesManager funcNamesManager;
     GameObject pathCordinatesContainer;
     InputValues inputVals;
     string funcName;
@@ -40,7 +40,7 @@ public class MakePath : MonoBehaviour
     {
        
         player = FindObjectOfType<MovePlayerInCanvas>();
-        functionName = FindObjectOfType<FuncNamesManager>();
+        funcNamesManager = FindObjectOfType<FuncNamesManager>();
         pathCordinatesContainer = GameObject.Find("pathCordinatesContainer");
         pathValueGenerator = FindObjectOfType<PathValueGenerator>();
         inputVals = FindObjectOfType<InputValues>();
@@ -68,7 +68,7 @@ public class MakePath : MonoBehaviour
     public void DrawPathGraph()
     {
 
-        funcName = functionName.functionName;
+        funcName = funcNamesManager.functionName;
        
         res = props.Resolution;
         //Delete previous draw

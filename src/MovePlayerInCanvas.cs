@@ -22,7 +22,7 @@ public class MovePlayerInCanvas : MonoBehaviour
     PlotTargets target;
     private Vector3 curTargetPos;
     private Vector3 playerPos;
-    FuncNamesManager functionNames;
+    FuncNamesManager funcNamesManager;
     PathValueGenerator pathValue;
     MakePath makePath;
     PropertiesHandler props;
@@ -36,7 +36,7 @@ public class MovePlayerInCanvas : MonoBehaviour
         rt = GetComponent<RectTransform>();
         targetReachPanel = GameObject.Find("TargetNotReached");
         targetReachPanel.SetActive(false);
-        functionNames = FindObjectOfType<FuncNamesManager>();
+        funcNamesManager = FindObjectOfType<FuncNamesManager>();
         pathValue = FindObjectOfType<PathValueGenerator>();
         makePath = FindObjectOfType<MakePath>();
         anim = GetComponent<Animator>();
@@ -146,7 +146,7 @@ public class MovePlayerInCanvas : MonoBehaviour
     {
         float curPlayerXPos = rt.anchoredPosition.x;
         float curPlayerYPos = rt.anchoredPosition.y;
-        string prevCurveFunctionName = functionNames.functionName;
+        string prevCurveFunctionName = funcNamesManager.functionName;
         string currentTargetexpression = props.CurrentTargetPathExpression;
         float yValByName = pathValue.YByFunctionNameDepOnX(prevCurveFunctionName, curPlayerXPos);
         bool isInCurve = false;

@@ -14,14 +14,14 @@ public class PathValueGenerator : MonoBehaviour
     private string trig_xVal = "x";
     float rx_sqrd_sub;
     private InputValues inputValues;
-    private FuncNamesManager functionName;
+    private FuncNamesManager funcNamesManager;
     private PropertiesHandler props;
     private ExpressionCalculator evalExp;
 
     void Start()
     {
         inputValues = FindObjectOfType<InputValues>();
-        functionName = FindObjectOfType<FuncNamesManager>();
+        funcNamesManager = FindObjectOfType<FuncNamesManager>();
         graphStruct = FindObjectOfType<GraphStructureGenerator>();
         props = FindObjectOfType<PropertiesHandler>();
         evalExp = FindObjectOfType<ExpressionCalculator>();
@@ -35,7 +35,7 @@ public class PathValueGenerator : MonoBehaviour
     /// </summary>
     public void SetNewInputValues()
     {
-        string funcName = functionName.functionName;
+        string funcName = funcNamesManager.functionName;
 
         if (funcName == "LinearFunction")
             {

@@ -33,7 +33,7 @@ public class PlotTargets : MonoBehaviour
     public float rad, h, k;
     LevelManager levelManager;
     EquationValuesHolder eqnValues;
-    FuncNamesManager funcName;
+    FuncNamesManager funcNamesManager;
     private void Awake()
     {
         TargetContainer = GameObject.Find("TargetObjects");
